@@ -137,9 +137,8 @@ namespace EvnoDex
 
             bc.SetUri(sv.CatalogServer.EditUrl);
 
-            // Values are inserted without escaping, so an ID of "a&b" would split into an extra
-            // query parameter.
-            string query = string.Format("id={0}&outputSchema={1}&mipro=true", sv.ID, sv.OutputSchema);
+            string query = string.Format("id={0}&outputSchema={1}&mipro=true",
+                Uri.EscapeDataString(sv.ID ?? ""), Uri.EscapeDataString(sv.OutputSchema ?? ""));
 
             bc.UrlQuery = query;
 

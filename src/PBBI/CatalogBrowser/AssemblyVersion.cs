@@ -1,5 +1,5 @@
 using System.Reflection;
 using PBBI.CatalogBrowser;
 
-[assembly: AssemblyVersion(AssemblyVersionInfo.MajorVersion + "." + AssemblyVersionInfo.MinorVersion + "." + AssemblyVersionInfo.BuildNumber + "." + AssemblyVersionInfo.Revision)]
-[assembly: AssemblyFileVersion(AssemblyVersionInfo.MajorVersion + "." + AssemblyVersionInfo.MinorVersion + "." + AssemblyVersionInfo.BuildNumber + "." + AssemblyVersionInfo.Revision)]
+[assembly: AssemblyVersion(AssemblyVersionInfo.Version)]
+[assembly: AssemblyFileVersion(AssemblyVersionInfo.Version)]

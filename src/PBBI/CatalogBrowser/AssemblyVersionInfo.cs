@@ -11,6 +11,7 @@ namespace PBBI.CatalogBrowser
         public const string MinorVersion = "0";
         public const string BuildNumber = "0";
         public const string Revision = "4";
+        public const string Version = MajorVersion + "." + MinorVersion + "." + BuildNumber + "." + Revision;
     }
     // ReSharper restore InconsistentNaming
 
