@@ -4,9 +4,9 @@ namespace SchemaProviderDefinitions
 {
     public interface ISchemaViewerProvider
     {
-        IRecordViewer GetViewerForRecord(string viewName, string xmlRecord, ISchemaInfo ISchemaInfo);
-        IRecordViewer GetEditorForRecord(IRecordViewer inputRecord, ISchemaInfo ISchemaInfo);
-        bool CanEditMetadataRecord(IRecordViewer inputRecord, ISchemaInfo ISchemaInfo);
+        IRecordViewer GetViewerForRecord(string viewName, string xmlRecord, ISchemaInfo schemaInfo);
+        IRecordViewer GetEditorForRecord(IRecordViewer inputRecord, ISchemaInfo schemaInfo);
+        bool CanEditMetadataRecord(IRecordViewer inputRecord, ISchemaInfo schemaInfo);
     }
 
     public interface ISearchSemanticsProvider

@@ -42,12 +42,12 @@ namespace EvnoDex
         // Required method
 
         /// <summary>
-        /// gets the Viewer viewer for the output schema voew
+        /// gets the viewer for the output schema view
         /// </summary>
         /// <param name="viewName"></param>
         /// <param name="xmlRecord"></param>
         /// <returns></returns>
-        public IRecordViewer GetViewerForRecord(string viewName, string xmlRecord, ISchemaInfo ISchemaInfo)
+        public IRecordViewer GetViewerForRecord(string viewName, string xmlRecord, ISchemaInfo schemaInfo)
         {
             // This provider supplies no read-only viewer, only an editor.
             return null;
@@ -57,9 +57,9 @@ namespace EvnoDex
         /// Provide a viewer that can be used for editing.
         /// </summary>
         /// <param name="inputRecord"></param>
-        /// <param name="ISchemaInfo"></param>
+        /// <param name="schemaInfo"></param>
         /// <returns></returns>
-        public IRecordViewer GetEditorForRecord(IRecordViewer inputRecord, ISchemaInfo ISchemaInfo)
+        public IRecordViewer GetEditorForRecord(IRecordViewer inputRecord, ISchemaInfo schemaInfo)
         {
             //scrutinize the input to make sure we need the custom editor
             //return null if we don't
@@ -154,9 +154,9 @@ namespace EvnoDex
         /// 3. Don't edit if inputRecord.CatalogServer.EditUrl is null or empty.
         /// </summary>
         /// <param name="inputRecord"></param>
-        /// <param name="ISchemaInfo"></param>
+        /// <param name="schemaInfo"></param>
         /// <returns>false to disable this particular schema provider for editing the given metadata record.</returns>
-        public bool CanEditMetadataRecord(IRecordViewer inputRecord, ISchemaInfo ISchemaInfo)
+        public bool CanEditMetadataRecord(IRecordViewer inputRecord, ISchemaInfo schemaInfo)
         {
             // Same conditions as the early returns in GetEditorForRecord, plus a null record
             // check, without contacting the server.
